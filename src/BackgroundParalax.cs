@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class BackgroundParalax : MonoBehaviour
+{
+	public float Speed;
+
+	public float Width;
+
+	private void Update()
+	{
+		// Scroll speed scales with the hero's run speed.
+		base.transform.localPosition += Vector3.left * (Speed * Game.Hero.Runner.CurrentSpeed) * Time.deltaTime;
+		// Jumps forward by two widths, so two copies laid side by side tile endlessly.
+		if (base.transform.localPosition.x < 0f - Width)
+		{
+			base.transform.localPosition += Vector3.right * 2f * Width;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Accepted is 0, so an unset value reads as Accepted.
+/// </summary>
+public enum GK_InviteRecipientResponse  {
+		Accepted,
+		Declined,
+		Failed,
+		Incompatible,
+		UnableToConnect, 
+		NoAnswer
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class SampleInfo: MonoBehaviour {
+	
+	/// <summary>
+	/// Drawn with immediate-mode GUI, so it runs every GUI event and needs no setup.
+	/// </summary>
+	void OnGUI () {
+
+		GUILayout.Label("iTween can spin, shake, punch, move, handle audio, fade color and transparency \nand much more with each task needing only one line of code.");
+		GUILayout.BeginHorizontal();
+		GUILayout.Label("iTween works with C#, JavaScript and Boo. For full documentation and examples visit:");
+		// The button and the label sit on one row because they are inside the horizontal group.
+		if(GUILayout.Button("http://itween.pixelplacement.com")) {
+			Application.OpenURL("http://itween.pixelplacement.com");
+		}
+		GUILayout.EndHorizontal();
+	}
+}
