@@ -72,7 +72,7 @@ public class AwardButton : MonoBehaviour
             DecideNextTime();
         }
 
-        _timeAnimation = NelliTween.TweenLocalScale(TimeToNextLabel.transform, new TweenSettings<Vector3>
+        _timeAnimation = MiratraTween.TweenLocalScale(TimeToNextLabel.transform, new TweenSettings<Vector3>
         {
             StartValue = Vector3.one,
             EndValue = Vector3.one * 1.25f,
@@ -82,7 +82,7 @@ public class AwardButton : MonoBehaviour
             LoopCount = -1
         });
 
-        _alphaAnimation = NelliTween.TweenAlpha(TimeToNextLabel, new TweenSettings<float>
+        _alphaAnimation = MiratraTween.TweenAlpha(TimeToNextLabel, new TweenSettings<float>
         {
             StartValue = 0.8f,
             EndValue = 1f,

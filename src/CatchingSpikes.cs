@@ -21,7 +21,7 @@ public class CatchingSpikes : MonoBehaviour
             _tweener.Stop(-1.0f);
 
         // Only x changes. Starts from the current position, waits 1.5 s, then eases out over 1 s.
-        _tweener = NelliTween.TweenLocalPosition(transform, new TweenSettings<Vector3>
+        _tweener = MiratraTween.TweenLocalPosition(transform, new TweenSettings<Vector3>
                                                                 {
                                                                     StartValue = transform.localPosition,
                                                                     EndValue = Vector3.left * 1030f,
@@ -40,7 +40,7 @@ public class CatchingSpikes : MonoBehaviour
             _tweener.Stop(-1.0f);
 
         // Starts from wherever the play tween left it and moves 1 s after game over.
-        _tweener = NelliTween.TweenLocalPosition(transform, new TweenSettings<Vector3>
+        _tweener = MiratraTween.TweenLocalPosition(transform, new TweenSettings<Vector3>
                                                                 {
                                                                     StartValue = transform.localPosition,
                                                                     EndValue = Vector3.left * 1150f,

@@ -59,7 +59,7 @@ public class Decorator : MonoBehaviour {
 
   private void ChangeObstacleShines()
   {
-    NelliTween.Tween<Decorator, float>(this, new TweenSettings<float>()
+    MiratraTween.Tween<Decorator, float>(this, new TweenSettings<float>()
     {
       StartValue = Game.Decoration.ObstacleShineValue,
       EndValue = ObstacleShines,
@@ -70,7 +70,7 @@ public class Decorator : MonoBehaviour {
 
   private void ChangeContrePower()
   {
-    NelliTween.Tween<Decorator, float>(this, new TweenSettings<float>()
+    MiratraTween.Tween<Decorator, float>(this, new TweenSettings<float>()
     {
       StartValue = Game.Decoration.CurrentContrejour,
       EndValue = _contreJourPower,
@@ -103,7 +103,7 @@ public class Decorator : MonoBehaviour {
     newGround.transform.position = new Vector3(newGround.transform.position.x, newGround.transform.position.y, -1);
 		Game.Decoration.Ground = newGround;
 
-		NelliTween.TweenLocalPosition(newGround.transform, new TweenSettings<Vector3>() {
+		MiratraTween.TweenLocalPosition(newGround.transform, new TweenSettings<Vector3>() {
 			StartValue = previousGround.transform.localPosition + Vector3.down * Game.Decoration.GroundOccurrenceDepth,
 			EndValue = previousGround.transform.localPosition,
 			Duration = _blendBackgroundTime,
@@ -116,7 +116,7 @@ public class Decorator : MonoBehaviour {
 
     // No StartValue is set, so the fade starts from whatever alpha the tween library takes as its
     // default start.
-    NelliTween.TweenAlpha(newGround, new TweenSettings<float>(){
+    MiratraTween.TweenAlpha(newGround, new TweenSettings<float>(){
         EndValue = 1f,
         Duration = _blendBackgroundTime,
         Easing = Ease.OutQuad

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using DorvoRa;
 using UnityEngine;
 
@@ -35,4 +36,26 @@ public static class E
 		}
 		return target.Tween(settings);
 	}
+
+	#region Helpers
+	/// <summary>
+	/// A random element of a list or an array; an empty one throws.
+	/// </summary>
+	public static T GetRandomElement<T>(this IList<T> list)
+	{
+		return list[Random.Range(0, list.Count)];
+	}
+
+	public static Color WithAlpha(this Color color, float alpha)
+	{
+		return new Color(color.r, color.g, color.b, alpha);
+	}
+
+	public static void SetZLocalPosition(this Transform transform, float z)
+	{
+		Vector3 position = transform.localPosition;
+		position.z = z;
+		transform.localPosition = position;
+	}
+	#endregion
 }

@@ -39,7 +39,7 @@ public class FieldManager : MonoBehaviour
     /// </summary>
     /// <param name="length">Distance from start</param>
     /// <param name="height">Height above the surface</param>
-    public Vector3 ToCartesian(float length, float height)
+    public Vector3 ToCartesian(float length, float height = 0)
     {
         // Length 0 sits at the top (90 degrees), and increasing length moves clockwise.
         return H.PolarToCartesian(90f - LengthToAngle(length), SurfaceRadius + height) + transform.position;

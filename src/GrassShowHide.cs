@@ -29,7 +29,7 @@ public class GrassShowHide : MonoBehaviour, IShowAndHideAnimation
       yield break;
     }
 
-    NelliTween.TweenLocalScale(transform, new TweenSettings<Vector3>()
+    MiratraTween.TweenLocalScale(transform, new TweenSettings<Vector3>()
     {
       StartValue = startScale,
       EndValue = Vector3.one,
@@ -60,7 +60,7 @@ public class GrassShowHide : MonoBehaviour, IShowAndHideAnimation
     var startPosition = Game.Field.ToPolar(transform.position);
     var endPosition = startPosition - Vector2.up * _occurrenceDepth;
 
-    NelliTween.TweenLocalScale(transform, new TweenSettings<Vector3>()
+    MiratraTween.TweenLocalScale(transform, new TweenSettings<Vector3>()
     {
       StartValue = transform.localScale,
       EndValue = Vector3.one * 0.36f,

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Game;
 using UnityEngine.UI;
 
 /// <summary>
@@ -29,7 +28,7 @@ public class LocalizedString
     {
         get
         {
-            switch (Language.CurrentLanguage())
+            switch (Game.Language.CurrentLanguage())
             {
                 case Language.Russian:
                     return Russian;
@@ -50,7 +49,7 @@ public class LocalizedString
     {
         get
         {
-            switch (Language.CurrentLanguage())
+            switch (Game.Language.CurrentLanguage())
             {
                 case Language.Russian:
                     return RussianBold;

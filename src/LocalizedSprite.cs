@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Game;
 
 /// <summary>
 /// One sprite and one material per supported language; any language not listed falls back to
@@ -25,7 +24,7 @@ public class LocalizedSprite
     /// </summary>
     public Sprite CurrentSprite()
     {
-        switch (Language.CurrentLanguage())
+        switch (Game.Language.CurrentLanguage())
         {
             case Language.Russian:
                 return Russian;
@@ -43,7 +42,7 @@ public class LocalizedSprite
 
     public Material CurrentMaterial()
     {
-        switch (Language.CurrentLanguage())
+        switch (Game.Language.CurrentLanguage())
         {
             case Language.Russian:
                 return RussianMaterial;

@@ -88,6 +88,18 @@ public class MenuManager : MonoBehaviour
     }
 
     #region Public methods
+    /// <summary>
+    /// The Play button: starts a run; on the first launch the tutorial comes before the game menu.
+    /// </summary>
+    public void OnPlayClick()
+    {
+        Game.Gameplay.StartPlay();
+        if (Game.Tutorial.IsFirstLaunch)
+            OpenTutorial(OpenGameMenu);
+        else
+            OpenGameMenu();
+    }
+
     public void OpenMainMenu()
     {
         ChangeTo(MainMenu);

@@ -74,9 +74,15 @@ public class Preloader : MonoBehaviour
 
     public void OnStartClick()
     {
-        // Default frame rate is 58. Quality and VSync choices are stored but not applied here, and
-        // DecideQuality is never called.
+        // Default frame rate is 58. Default quality is decided by the screen; default VSync keeps
+        // the current setting.
         Application.targetFrameRate = _fps == -1 ? 58 : _fps;
+        if (_quality == -1)
+            DecideQuality();
+        else
+            QualitySettings.masterTextureLimit = _quality;
+        if (_vsync != -1)
+            QualitySettings.vSyncCount = _vsync;
         Application.LoadLevel("Main");
     }
 

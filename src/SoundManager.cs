@@ -162,7 +162,7 @@ public class SoundManager : MonoBehaviour
     #endregion
 
     #region Unknown sound
-    public void PlayClip(AudioClip clip, float volume)
+    public void PlayClip(AudioClip clip, float volume = 1f)
     {
         _source.PlayOneShot(clip, volume * _source.volume);
     }

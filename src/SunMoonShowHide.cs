@@ -21,7 +21,7 @@ public class SunMoonShowHide : MonoBehaviour, IShowAndHideAnimation
       yield break;
     }
 
-    NelliTween.TweenLocalScale(transform, new TweenSettings<Vector3>()
+    MiratraTween.TweenLocalScale(transform, new TweenSettings<Vector3>()
     {
       StartValue = startScale,
       EndValue = Scale,
@@ -42,7 +42,7 @@ public class SunMoonShowHide : MonoBehaviour, IShowAndHideAnimation
       yield break;
     }
 
-    NelliTween.TweenLocalScale(transform, new TweenSettings<Vector3>()
+    MiratraTween.TweenLocalScale(transform, new TweenSettings<Vector3>()
     {
       StartValue = transform.localScale,
       EndValue = Vector3.zero,

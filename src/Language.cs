@@ -1,0 +1,12 @@
+/// <summary>
+/// Languages the game has texts for; System follows the device language.
+/// </summary>
+public enum Language
+{
+    System,
+    English,
+    Russian,
+    French,
+    Portuguese,
+    Chinese
+}
