@@ -26,6 +26,10 @@ namespace DorvoRa
         /// Counts the runs, so a coroutine left from an older run stops at its next step.
         /// </summary>
         private int _run;
+        /// <summary>
+        /// The frame of the coroutine's last step; a coroutine ended by its object's deactivation steps no more.
+        /// </summary>
+        private int _lastFrame;
         private readonly LerpFunction _defaultLerp = LerpFunctions.For(typeof(T));
 
         internal Tweener(TweenSettings<T> settings, Component target, TweenExecuteAction<T> setter)
@@ -36,14 +40,15 @@ namespace DorvoRa
         }
 
         /// <summary>
-        /// True from Play until it completes or is stopped, and only while its holder object is alive and active.
+        /// True from Play until it completes or is stopped, while its holder object is alive and active and
+        /// its coroutine still steps (deactivating the object ends the coroutine).
         /// </summary>
         public bool IsPlaying
         {
             get
             {
                 MonoBehaviour holder = Settings.CoroutineHolder;
-                return _running && holder != null && holder.gameObject.activeInHierarchy;
+                return _running && holder != null && holder.gameObject.activeInHierarchy && Time.frameCount - _lastFrame <= 1;
             }
         }
 
@@ -111,11 +116,13 @@ namespace DorvoRa
         #region Running
         private IEnumerator Run(int run)
         {
+            _lastFrame = Time.frameCount;
             float wait = Settings.Delay;
             while (wait > 0f)
             {
                 yield return null;
                 if (run != _run) yield break;
+                _lastFrame = Time.frameCount;
                 wait -= Step();
             }
 
@@ -129,6 +136,7 @@ namespace DorvoRa
                 if (run != _run) yield break;
                 yield return null;
                 if (run != _run) yield break;
+                _lastFrame = Time.frameCount;
                 elapsed += Step();
             }
 

@@ -266,7 +266,7 @@ namespace UnityEngine
         {
             All.RemoveAll(p => !p);
             foreach (ParticleSystem p in All.ToArray())
-                if (p.gameObject.activeInHierarchy && !p.gameObject._isPrefab) p.Step(deltaTime);
+                if (p.gameObject.activeInHierarchy && !p.gameObject.InPrefab) p.Step(deltaTime);
         }
 
         private void Step(float deltaTime)

@@ -104,7 +104,6 @@ namespace UnityEngine
         {
             go._isPrefab = true;
             go._dontDestroyOnLoad = true;
-            foreach (Transform child in go.transform._children) MakePrefab(child.gameObject);
         }
 
         /// <summary>
@@ -158,7 +157,7 @@ namespace UnityEngine
             if (mb != null) _behaviours.Add(mb);
             ParticleSystem ps = c as ParticleSystem;
             if (ps != null) ParticleSystem.All.Add(ps);
-            if (_suspend == 0 && !c.gameObject._isPrefab && c.gameObject.activeInHierarchy && mb != null) Wake(mb);
+            if (_suspend == 0 && !c.gameObject.InPrefab && c.gameObject.activeInHierarchy && mb != null) Wake(mb);
         }
 
         /// <summary>
@@ -167,7 +166,7 @@ namespace UnityEngine
         /// </summary>
         internal static void Activate(GameObject go)
         {
-            if (_suspend > 0 || go._isPrefab || !go.activeInHierarchy) return;
+            if (_suspend > 0 || go.InPrefab || !go.activeInHierarchy) return;
             foreach (Component c in go._components.ToArray())
             {
                 MonoBehaviour mb = c as MonoBehaviour;
@@ -209,7 +208,7 @@ namespace UnityEngine
 
         internal static void ActiveChanged(GameObject go, bool wasActive)
         {
-            if (_suspend > 0 || go._isPrefab) return;
+            if (_suspend > 0 || go.InPrefab) return;
             bool now = go.activeInHierarchy;
             if (now && !wasActive) Activate(go);
             else if (!now && wasActive) Deactivate(go);
@@ -242,7 +241,7 @@ namespace UnityEngine
             Component comp = obj as Component;
             if (go != null)
             {
-                if (go.activeInHierarchy && !go._isPrefab) Deactivate(go);
+                if (go.activeInHierarchy && !go.InPrefab) Deactivate(go);
                 foreach (Transform child in go.transform._children.ToArray()) DestroyNow(child.gameObject);
                 foreach (Component c in go._components.ToArray()) DestroyComponent(c);
                 go._destroyed = true;
@@ -330,7 +329,7 @@ namespace UnityEngine
         #region Frames
         private static bool Runs(MonoBehaviour mb)
         {
-            return !mb._destroyed && mb._awoken && mb._enabled && !mb.gameObject._isPrefab && mb.gameObject.activeInHierarchy;
+            return !mb._destroyed && mb._awoken && mb._enabled && !mb.gameObject.InPrefab && mb.gameObject.activeInHierarchy;
         }
 
         private static void Broadcast(string methodName, object arg, bool startedOnly)

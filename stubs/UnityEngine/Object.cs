@@ -130,6 +130,16 @@ namespace UnityEngine
             foreach (Type t in components) AddComponent(t);
         }
 
+        internal bool InPrefab
+        {
+            get
+            {
+                for (Transform t = _transform; t != null; t = t._parent)
+                    if (t.gameObject._isPrefab) return true;
+                return false;
+            }
+        }
+
         public Transform transform { get { return _transform; } }
         public GameObject gameObject { get { return this; } }
         public string tag { get { return _tag; } set { _tag = value; } }
@@ -468,7 +478,7 @@ namespace UnityEngine
                 return copy;
             }
             if (!IsEngineType(t) && !t.IsSerializable) return engine ? value : null;
-            object clone = Activator.CreateInstance(t, true);
+            object clone = IsEngineType(t) ? System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t) : Activator.CreateInstance(t, true);
             foreach (FieldInfo f in AllFields(t, null))
             {
                 if (IsEngineType(t) ? f.IsNotSerialized : !IsSerialized(f)) continue;
