@@ -28,6 +28,11 @@ namespace Player
                 }
             }
             Scenes.Start(options);
+            if (Engine.Errors.Count > 0)
+            {
+                Console.WriteLine("the start stopped: " + Engine.Errors[0].Split('\n')[0]);
+                return 1;
+            }
             Console.WriteLine("scene " + Engine.CurrentScene + " loaded; " + Commands.Help);
             string line;
             while ((line = Console.ReadLine()) != null)

@@ -64,7 +64,9 @@ public class HeroJumper : MonoBehaviour
             return;
         }
 
-        Game.Hero.Image.GetComponent<Collider2D>().enabled = false;
+        // The invincibility cheat removes the collider, so it may be missing.
+        if (Game.Hero.Image.GetComponent<Collider2D>() != null)
+            Game.Hero.Image.GetComponent<Collider2D>().enabled = false;
         Game.Hero.Image.GetComponent<BirdAnimation>().enabled = false;
         _gameOverAnimating = true;
         // The fall starts from the child's polar position at the moment of the hit, so it keeps
