@@ -1,4 +1,8 @@
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using PathologicalGames;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -24,6 +28,44 @@ namespace Tests
         public static void Run(string commands)
         {
             foreach (string line in commands.Split('\n')) Commands.Run(line);
+        }
+
+        /// <summary>Play from the main menu, through the tutorial on a first launch.</summary>
+        public static void Play()
+        {
+            Run("click Play\nwait 1");
+            if (Commands.Find("Tutorial") != null) Run("click Tutorial\nwait 0.5");
+        }
+
+        public static void SetScore(int score)
+        {
+            typeof(ScoreManager).GetProperty("Current").SetValue(Game.Score, score);
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        public static void SetStatic(System.Type type, string field, object value)
+        {
+            type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
+        }
+
+        /// <summary>The instances a pool has spawned and not despawned.</summary>
+        public static List<Transform> Spawned(SpawnPool pool)
+        {
+            List<Transform> spawned = new List<Transform>();
+            foreach (object item in (IEnumerable)SceneKit.Get(pool, "_items"))
+                if ((bool)SceneKit.Get(item, "Spawned")) spawned.Add((Transform)SceneKit.Get(item, "Instance"));
+            return spawned;
+        }
+
+        public static StringWriter Capture()
+        {
+            StringWriter output = new StringWriter();
+            Engine.Output = output;
+            return output;
         }
     }
 }
