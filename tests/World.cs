@@ -34,7 +34,7 @@ namespace Tests
         public static void Play()
         {
             Run("click Play\nwait 1");
-            if (Commands.Find("Tutorial") != null) Run("click Tutorial\nwait 0.5");
+            if (Commands.Find("Tutorial") != null) Run("click Tutorial\nwait 1");
         }
 
         public static void SetScore(int score)
