@@ -124,7 +124,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public int sortingOrder;
         [SerializeField] private Material _sharedMaterial;
         private Dictionary<string, object> _block = new Dictionary<string, object>();
         [NonSerialized] private bool _ownMaterial;
@@ -171,7 +170,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
 
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
@@ -193,8 +191,6 @@ namespace UnityEngine
     public class CanvasGroup : Component
     {
         public float alpha = 1f;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
     #endregion
 
@@ -219,16 +215,8 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip oneShot, float volumeScale)
         {
             if (oneShot == null) return;
-            LastOneShot = oneShot;
-            LastOneShotVolume = volumeScale;
             Debug.Log("Sound: " + oneShot.name + " at volume " + volumeScale.ToString("0.##"));
         }
-
-        /// <summary>
-        /// What the last one-shot was and how loud, as a listener would hear it.
-        /// </summary>
-        [NonSerialized] public AudioClip LastOneShot;
-        [NonSerialized] public float LastOneShotVolume;
     }
     #endregion
 

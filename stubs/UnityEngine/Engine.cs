@@ -294,8 +294,6 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool HasMethod(MonoBehaviour mb, string methodName) { return FindMethod(mb.GetType(), methodName) != null; }
-
         /// <summary>
         /// Calls a message method by name; an IEnumerator result runs as a coroutine. Exceptions
         /// are reported and the game goes on, as in Unity.
@@ -374,14 +372,12 @@ namespace UnityEngine
             foreach (Coroutine c in Coroutines.ToArray())
             {
                 if (c._done || !c._owner || !c._owner.gameObject.activeInHierarchy) c._done = true;
-                else if (!(c._waitFor is WaitForEndOfFrame) && c.Ready) c.Step();
+                else if (c.Ready) c.Step();
             }
             Broadcast("LateUpdate", null, true);
             ParticleSystem.StepAll(Time.deltaTime);
             GUILayout.BeginFrame();
             Broadcast("OnGUI", null, true);
-            foreach (Coroutine c in Coroutines.ToArray())
-                if (!c._done && c._waitFor is WaitForEndOfFrame && c._owner) c.Step();
             Coroutines.RemoveAll(c => c._done);
             foreach (MonoBehaviour mb in _behaviours) mb._coroutines.RemoveAll(c => c._done);
             foreach (PendingDestroy d in _destroyQueue.Where(x => x.Time <= Time.timeAsDouble + 1e-9).ToArray())

@@ -13,8 +13,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { _seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour _owner;
@@ -124,9 +122,6 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) { Engine.Invokes.RemoveAll(i => i.Target == this && i.Method == methodName); }
 
-        public bool IsInvoking(string methodName) { return Engine.Invokes.Exists(i => i.Target == this && i.Method == methodName); }
         #endregion
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

@@ -98,17 +98,6 @@ namespace UnityEngine
             return Cloner.Clone(original, null, true, position, rotation);
         }
         #endregion
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (GameObject go in Engine.AllGameObjects())
-            {
-                if (!go.activeInHierarchy) continue;
-                T c = go.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return null;
-        }
     }
 
     public sealed class GameObject : Object
@@ -278,7 +267,7 @@ namespace UnityEngine
         #endregion
 
         /// <summary>
-        /// Finds an active object by name, or by a path of names separated by '/'.
+        /// Finds an active object by name.
         /// </summary>
         public static GameObject Find(string name)
         {

@@ -66,7 +66,6 @@ namespace UnityEngine
 
         public static bool GetMouseButton(int button) { return _held.Contains("mouse" + button); }
         public static bool GetMouseButtonDown(int button) { return _down.Contains("mouse" + button); }
-        public static bool GetMouseButtonUp(int button) { return _up.Contains("mouse" + button); }
         public static bool GetKey(KeyCode key) { return _held.Contains(key.ToString()); }
         public static bool GetKeyDown(KeyCode key) { return _down.Contains(key.ToString()); }
         public static bool GetKeyUp(KeyCode key) { return _up.Contains(key.ToString()); }

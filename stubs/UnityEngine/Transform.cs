@@ -27,13 +27,6 @@ namespace UnityEngine
         public Transform GetChild(int index) { return _children[index]; }
         public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
 
-        public Transform Find(string n)
-        {
-            foreach (Transform child in _children)
-                if (child.name == n) return child;
-            return null;
-        }
-
         public void SetParent(Transform p) { SetParent(p, true); }
 
         public void SetParent(Transform p, bool worldPositionStays)
@@ -53,13 +46,6 @@ namespace UnityEngine
                 _localScale = new Vector3(Div(scale.x, parentScale.x), Div(scale.y, parentScale.y), Div(scale.z, parentScale.z));
             }
             Engine.ActiveChanged(gameObject, was);
-        }
-
-        public void SetAsLastSibling()
-        {
-            if (_parent == null) return;
-            _parent._children.Remove(this);
-            _parent._children.Add(this);
         }
 
         internal void MoveTo(Transform other)
@@ -129,8 +115,6 @@ namespace UnityEngine
             if (relativeTo == Space.Self) _localRotation = _localRotation * Quaternion.Euler(eulers);
             else rotation = Quaternion.Euler(eulers) * rotation;
         }
-
-        public void Translate(Vector3 translation) { position = position + rotation * translation; }
 
         private static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
         #endregion
