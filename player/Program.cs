@@ -7,25 +7,35 @@ namespace Player
 {
     public static class Program
     {
+        private const string Usage = "usage: Player [--platform Android|IPhonePlayer|WindowsPlayer] [--language NAME] [--debug-menu] [--cheats] [--no-settings-asset] [--seed N] [--prefs FILE] [--scene Samples]";
+
         public static int Main(string[] args)
         {
             Options options = new Options { Prefs = "player.prefs" };
-            for (int i = 0; i < args.Length; i++)
+            try
             {
-                switch (args[i])
+                for (int i = 0; i < args.Length; i++)
                 {
-                    case "--platform": options.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[++i], true); break;
-                    case "--language": options.Language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[++i], true); break;
-                    case "--debug-menu": options.DebugMenu = true; break;
-                    case "--cheats": options.Cheats = true; break;
-                    case "--no-settings-asset": options.SettingsAsset = false; break;
-                    case "--seed": options.Seed = int.Parse(args[++i]); break;
-                    case "--prefs": options.Prefs = args[++i]; break;
-                    case "--scene": options.Scene = args[++i]; break;
-                    default:
-                        Console.WriteLine("usage: Player [--platform Android|IPhonePlayer|WindowsPlayer] [--language NAME] [--debug-menu] [--cheats] [--no-settings-asset] [--seed N] [--prefs FILE] [--scene Samples]");
-                        return 2;
+                    switch (args[i])
+                    {
+                        case "--platform": options.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[++i], true); break;
+                        case "--language": options.Language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[++i], true); break;
+                        case "--debug-menu": options.DebugMenu = true; break;
+                        case "--cheats": options.Cheats = true; break;
+                        case "--no-settings-asset": options.SettingsAsset = false; break;
+                        case "--seed": options.Seed = int.Parse(args[++i]); break;
+                        case "--prefs": options.Prefs = args[++i]; break;
+                        case "--scene": options.Scene = args[++i]; break;
+                        default:
+                            Console.WriteLine(Usage);
+                            return 2;
+                    }
                 }
+            }
+            catch (ArgumentException)
+            {
+                Console.WriteLine(Usage);
+                return 2;
             }
             Scenes.Start(options);
             if (Engine.Errors.Count > 0)

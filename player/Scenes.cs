@@ -58,7 +58,8 @@ namespace Player
             foreach (string name in buttons)
             {
                 System.Reflection.MethodInfo handler = typeof(Preloader).GetMethod("On" + name + "Click");
-                Button(name, debugMenu.transform, delegate { handler.Invoke(preloader, null); });
+                // No ClickSound here: the Preloader has no Game to play it through.
+                Ui(name, debugMenu.transform, typeof(Image), typeof(Button)).GetComponent<Button>().onClick.AddListener(delegate { handler.Invoke(preloader, null); });
             }
         }
 
@@ -568,7 +569,7 @@ namespace Player
             Button("Share", results.transform, delegate
             {
                 Game.Gameplay.TakeSnapshot();
-                Game.Social.Share("Around the World", Game.Language.CurrentLanguage() + ": I flew around the world!", Game.Gameplay.GameOverTexture);
+                Game.Social.Share("Around the World", "I flew around the world!", Game.Gameplay.GameOverTexture);
             });
             Button("Video", results.transform, delegate { Game.Advertising.ShowRewardedVideo(); });
             Button("Leaderboard", results.transform, delegate { Game.Social.ShowLeaderboard(); });

@@ -23,9 +23,13 @@ namespace Tests
         {
             World.Start(new Options { DebugMenu = true });
             Assert.Equal("Preloader", Engine.CurrentScene);
-            World.Run("click FPS30\nclick Start\nframes 1");
+            World.Run("click FPS30\nclick Quality2\nclick VSync1\nclick Start\nframes 30");
             Assert.Equal("Main", Engine.CurrentScene);
             Assert.Equal(30, Application.targetFrameRate);
+            Assert.Equal(2, QualitySettings.masterTextureLimit);
+            Assert.Equal(1, QualitySettings.vSyncCount);
+            Assert.NotNull(GameObject.Find("MainMenu"));
+            Assert.Empty(Engine.Errors);
         }
     }
 }
