@@ -6,16 +6,27 @@ namespace Tests
     public class RunTests
     {
         [Fact]
-        public void ARunPassesAnObstacleCollectsACoinAndEnds()
+        public void ARunPassesAnObstacleCollectsACoinAndEndsAndSoDoesTheNext()
         {
             World.Start();
             World.Play();
             World.Run("hold\nwait 6");
-            Assert.True(Game.Score.Current >= 1);
-            Assert.True(Game.Money.Current >= 1);
+            int best = Game.Score.Current, money = Game.Money.Current;
+            Assert.True(best >= 1);
+            Assert.True(money >= 1);
             Assert.False(Game.Gameplay.IsPlaying);
             Assert.NotNull(GameObject.Find("ResultsMenu"));
-            Assert.Equal(Game.Score.Current, PlayerPrefs.GetInt("Score.Best", 0));
+            Assert.Equal(best, PlayerPrefs.GetInt("Score.Best", 0));
+
+            World.Run("click Replay\nwait 1\nhold\nwait 2");
+            Transform jumper = GameObject.Find("Jumper").transform;
+            Assert.Equal(1, jumper.childCount);
+            Assert.Equal(jumper.position, jumper.GetChild(0).position);
+            World.Run("wait 20");
+            Assert.True(Game.Score.Current >= 1);
+            Assert.True(Game.Money.Current > money);
+            Assert.False(Game.Gameplay.IsPlaying);
+            Assert.NotNull(GameObject.Find("ResultsMenu"));
             Assert.Empty(Engine.Errors);
         }
     }

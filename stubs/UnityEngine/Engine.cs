@@ -337,11 +337,13 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame of the given length: fixed steps with triggers, Start, Update, Invoke,
-        /// coroutines, LateUpdate, OnGUI, then the deferred destroys and scene loads.
+        /// One frame of the given length: the destroys left by commands typed since the last frame,
+        /// fixed steps with triggers, Start, Update, Invoke, coroutines, LateUpdate, OnGUI, then the
+        /// deferred destroys and scene loads.
         /// </summary>
         public static void Frame(float deltaTime)
         {
+            DestroyDue();
             Time.BeginFrame(deltaTime);
             Input.BeginFrame();
             while (_fixedTime + Time.fixedDeltaTime <= Time.timeAsDouble + 1e-9)
@@ -380,12 +382,21 @@ namespace UnityEngine
             Broadcast("OnGUI", null, true);
             Coroutines.RemoveAll(c => c._done);
             foreach (MonoBehaviour mb in _behaviours) mb._coroutines.RemoveAll(c => c._done);
+            DestroyDue();
+            if (_pendingScene != null) LoadScene(_pendingScene);
+        }
+
+        /// <summary>
+        /// Carries out the destroys that are due; a command typed between frames is part of the
+        /// frame before, so what it destroyed is gone before the next frame's scripts run.
+        /// </summary>
+        private static void DestroyDue()
+        {
             foreach (PendingDestroy d in _destroyQueue.Where(x => x.Time <= Time.timeAsDouble + 1e-9).ToArray())
             {
                 _destroyQueue.Remove(d);
                 if (d.Target) DestroyNow(d.Target);
             }
-            if (_pendingScene != null) LoadScene(_pendingScene);
         }
 
         /// <summary>
