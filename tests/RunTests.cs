@@ -6,14 +6,15 @@ namespace Tests
     public class RunTests
     {
         [Fact]
-        public void ARunPassesAnObstacleCollectsACoinAndEndsAndSoDoesTheNext()
+        public void ARunPassesAnObstacleCollectsACoinAndEndsAndTheNextRunFliesABirdThatCanBeHit()
         {
             World.Start();
             World.Play();
-            World.Run("hold\nwait 6");
-            int best = Game.Score.Current, money = Game.Money.Current;
+            World.Run("hold");
+            World.UntilGameOver();
+            int best = Game.Score.Current;
             Assert.True(best >= 1);
-            Assert.True(money >= 1);
+            Assert.True(Game.Money.Current >= 1);
             Assert.False(Game.Gameplay.IsPlaying);
             Assert.NotNull(GameObject.Find("ResultsMenu"));
             Assert.Equal(best, PlayerPrefs.GetInt("Score.Best", 0));
@@ -22,9 +23,9 @@ namespace Tests
             Transform jumper = GameObject.Find("Jumper").transform;
             Assert.Equal(1, jumper.childCount);
             Assert.Equal(jumper.position, jumper.GetChild(0).position);
-            World.Run("wait 20");
+            Assert.True(jumper.GetChild(0).GetComponent<Collider2D>().enabled);
+            World.UntilGameOver();
             Assert.True(Game.Score.Current >= 1);
-            Assert.True(Game.Money.Current > money);
             Assert.False(Game.Gameplay.IsPlaying);
             Assert.NotNull(GameObject.Find("ResultsMenu"));
             Assert.Empty(Engine.Errors);

@@ -25,6 +25,7 @@ namespace Tests
             for (int i = 0; i < 60 && (floating == null || mover == null); i++)
             {
                 World.Run("wait 0.5");
+                floating = mover = null;
                 foreach (Transform t in World.Spawned(PoolManager.Pools["Obstacles"]))
                 {
                     if (t.GetComponent<Jumper>() != null) floating = t;
@@ -32,9 +33,14 @@ namespace Tests
                 }
             }
             Assert.True(Game.Gameplay.IsPlaying);
-            Vector3 floatingAt = floating.position, moverAt = mover.localPosition;
+            Vector2 floatingAt = Game.Field.ToPolar(floating.position);
+            Vector3 moverAt = mover.localPosition;
+            // A floating obstacle bobs where the generator placed it, within the spawned stretch
+            // around the camera.
+            Assert.InRange(Game.Field.DeltaDistance(floatingAt.x, Game.Field.CameraPosition), -1700f, 1700f);
             World.Run("wait 0.3");
-            Assert.NotEqual(floatingAt, floating.position);
+            Assert.Equal(floatingAt.x, Game.Field.ToPolar(floating.position).x, 0.5f);
+            Assert.NotEqual(floatingAt.y, Game.Field.ToPolar(floating.position).y);
             Assert.NotEqual(moverAt, mover.localPosition);
             Assert.InRange(Game.Field.ToPolar(floating.position).y, 149f, 381f);
             Assert.InRange(mover.localPosition.x, -250.1f, 250.1f);

@@ -37,6 +37,12 @@ namespace Tests
             if (Commands.Find("Tutorial") != null) Run("click Tutorial\nwait 1");
         }
 
+        /// <summary>Game time, a second at a time, until the run ends; a minute at most.</summary>
+        public static void UntilGameOver()
+        {
+            for (int i = 0; i < 60 && Game.Gameplay.IsPlaying; i++) Run("wait 1");
+        }
+
         public static void SetScore(int score)
         {
             typeof(ScoreManager).GetProperty("Current").SetValue(Game.Score, score);

@@ -338,8 +338,8 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame of the given length: the destroys left by commands typed since the last frame,
-        /// fixed steps with triggers, Start, Update, Invoke, coroutines, LateUpdate, OnGUI, then the
-        /// deferred destroys and scene loads.
+        /// fixed steps with triggers, Start, Update, Invoke, coroutines, Start of what they created,
+        /// LateUpdate, OnGUI, then the deferred destroys and scene loads.
         /// </summary>
         public static void Frame(float deltaTime)
         {
@@ -354,6 +354,34 @@ namespace UnityEngine
                 Physics2D.Step();
                 Time._inFixedStep = false;
             }
+            RunStarts();
+            // A behaviour created or switched on during the Update pass gets its first Update in
+            // the next frame; its Start and LateUpdate still run in this one.
+            foreach (MonoBehaviour mb in _behaviours.Where(b => Runs(b) && b._started).ToArray())
+                if (Runs(mb)) Call(mb, "Update", null);
+            foreach (PendingInvoke invoke in Invokes.Where(i => i.Time <= Time.timeAsDouble).OrderBy(i => i.Time).ToArray())
+            {
+                Invokes.Remove(invoke);
+                if (invoke.Target) Call(invoke.Target, invoke.Method, null);
+            }
+            foreach (Coroutine c in Coroutines.ToArray())
+            {
+                if (c._done || !c._owner || !c._owner.gameObject.activeInHierarchy) c._done = true;
+                else if (c.Ready) c.Step();
+            }
+            RunStarts();
+            Broadcast("LateUpdate", null, true);
+            ParticleSystem.StepAll(Time.deltaTime);
+            GUILayout.BeginFrame();
+            Broadcast("OnGUI", null, true);
+            Coroutines.RemoveAll(c => c._done);
+            foreach (MonoBehaviour mb in _behaviours) mb._coroutines.RemoveAll(c => c._done);
+            DestroyDue();
+            if (_pendingScene != null) LoadScene(_pendingScene);
+        }
+
+        private static void RunStarts()
+        {
             bool started = true;
             while (started)
             {
@@ -365,25 +393,6 @@ namespace UnityEngine
                     Call(mb, "Start", null);
                 }
             }
-            Broadcast("Update", null, true);
-            foreach (PendingInvoke invoke in Invokes.Where(i => i.Time <= Time.timeAsDouble).OrderBy(i => i.Time).ToArray())
-            {
-                Invokes.Remove(invoke);
-                if (invoke.Target) Call(invoke.Target, invoke.Method, null);
-            }
-            foreach (Coroutine c in Coroutines.ToArray())
-            {
-                if (c._done || !c._owner || !c._owner.gameObject.activeInHierarchy) c._done = true;
-                else if (c.Ready) c.Step();
-            }
-            Broadcast("LateUpdate", null, true);
-            ParticleSystem.StepAll(Time.deltaTime);
-            GUILayout.BeginFrame();
-            Broadcast("OnGUI", null, true);
-            Coroutines.RemoveAll(c => c._done);
-            foreach (MonoBehaviour mb in _behaviours) mb._coroutines.RemoveAll(c => c._done);
-            DestroyDue();
-            if (_pendingScene != null) LoadScene(_pendingScene);
         }
 
         /// <summary>
