@@ -347,7 +347,7 @@ namespace Player
             GameObject fallingStar = Obj("FallingStar", prefabs, typeof(FallingStar));
             SpriteArt(fallingStar, "fallingStar");
             Events(night, fallingStar, camera, Range(3, 6));
-            Single(night, Celestial("Moon", prefabs), camera);
+            Single(night, Celestial("Moon", prefabs, true), camera);
 
             GameObject terminator = Obj("Terminator", prefabs, typeof(Terminator));
             SpriteArt(terminator, "terminator");
@@ -355,11 +355,11 @@ namespace Player
             terminator.GetComponent<Terminator>().Time = 4;
             terminator.GetComponent<Terminator>().Distance = 300;
             Spawner(lava, "LavaField", null, Pair(terminator, 2, 250), Pair(grass, 1, 200));
-            GameObject glow = Celestial("LavaGlow", camera);
+            GameObject glow = Celestial("LavaGlow", camera, false);
             glow.SetActive(false);
             Enabler(lava, glow);
             Events(lava, LavaBubble(prefabs), field.transform, Range(1, 3));
-            Single(lava, Celestial("Sun", prefabs), camera);
+            Single(lava, Celestial("Sun", prefabs, true), camera);
         }
 
         private static Decorator Theme(string name, DecorationType type, Transform parent, Color groundColor, float contreJour)
@@ -485,11 +485,15 @@ namespace Player
             return fireflies;
         }
 
-        private static GameObject Celestial(string name, Transform parent)
+        /// <summary>
+        /// A body in the sky; a spawned one is placed in front of the camera by LocateObject.
+        /// </summary>
+        private static GameObject Celestial(string name, Transform parent, bool spawned)
         {
             GameObject body = Obj(name, parent, new Vector3(250, 550, 800), typeof(SunMoonShowHide));
             SpriteArt(body, name.ToLower());
             body.GetComponent<SunMoonShowHide>().Scale = new Vector3(1.5f, 1.5f, 1);
+            if (spawned) Set(body.AddComponent<LocateObject>(), "_position", body.transform.localPosition);
             return body;
         }
 

@@ -1,4 +1,5 @@
 using Player;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -25,6 +26,13 @@ namespace Tests
             Assert.NotEmpty(World.Spawned(night.Pool));
             Assert.True(World.Spawned(night.Pool).TrueForAll(t => t.gameObject.activeInHierarchy));
             Assert.Empty(World.Spawned(rainy.Pool));
+            // The new ground has risen in the old one's place, turned with the camera.
+            Transform ground = Game.Decoration.Ground.transform;
+            Assert.True(ground.localRotation == Quaternion.identity);
+            Assert.Equal(new Vector2(0, -300), (Vector2)ground.localPosition);
+            Assert.Single(ground.parent.GetComponentsInChildren<Transform>(), t => t.name == "Ground");
+            Vector3 moon = GameObject.Find("Moon(Clone)").transform.position - Camera.main.transform.position;
+            Assert.InRange(new Vector2(moon.x, moon.y).magnitude, 100f, 1000f);
         }
 
         [Theory]

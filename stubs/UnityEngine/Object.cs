@@ -341,12 +341,8 @@ namespace UnityEngine
                 foreach (KeyValuePair<Object, Object> pair in map)
                     if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
                 copy.name = root.name + "(Clone)";
+                // Without a parent the clone keeps the original's local position, rotation and scale.
                 if (parent != null) copy.transform.SetParent(parent, false);
-                else
-                {
-                    copy.transform._localPosition = root.transform.position;
-                    copy.transform._localRotation = root.transform.rotation;
-                }
                 if (placed)
                 {
                     copy.transform.position = position;
