@@ -128,8 +128,8 @@ public class Game : MonoBehaviour
     {
         Debug.Log("Pause: " + pause);
         // On pause, any previous gift reminder is replaced by one fired after the interval for the
-        // current AwardButton step, given in minutes and converted to seconds. CurrentInterval
-        // must index GiftTimeInMinutes.
+        // current AwardButton step, given in minutes and converted to seconds. Past the end of
+        // GiftTimeInMinutes the last interval repeats, as in AwardButton.
         if (pause)
         {
             if (_awardButton.LocalNotificationID != -1)
@@ -137,7 +137,7 @@ public class Game : MonoBehaviour
                 UM_NotificationController.Instance.CancelLocalNotification(_awardButton.LocalNotificationID);
             }
             _awardButton.LocalNotificationID = UM_NotificationController.Instance.ScheduleLocalNotification("Around the World",
-                GiftNotificationText.Current, Game.Difficulty.Settings.GiftTimeInMinutes[_awardButton.CurrentInterval] * 60);
+                GiftNotificationText.Current, Game.Difficulty.Settings.GiftTimeInMinutes[Mathf.Min(_awardButton.CurrentInterval, Game.Difficulty.Settings.GiftTimeInMinutes.Count - 1)] * 60);
         }
         else
         {

@@ -30,7 +30,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PastTheListsEndTheLastIntervalRepeats()
+        public void PastTheListsEndTheLastIntervalRepeatsForTheGiftAndItsReminder()
         {
             World.Start();
             World.Run("wait 1");
@@ -38,6 +38,8 @@ namespace Tests
             MakeDue();
             World.Run("frames 2\nclick Gift");
             Assert.InRange((AwardButton.NextTime - DateTime.Now).TotalMinutes, 59.9, 60.01);
+            World.Run("pause");
+            Assert.Contains("in 3600 s", string.Join("", UM_NotificationController.Instance.Scheduled.Values));
         }
 
         [Fact]
