@@ -32,7 +32,7 @@ namespace Player
                     }
                 }
             }
-            catch (ArgumentException)
+            catch (SystemException)
             {
                 Console.WriteLine(Usage);
                 return 2;

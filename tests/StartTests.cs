@@ -31,5 +31,12 @@ namespace Tests
             Assert.NotNull(GameObject.Find("MainMenu"));
             Assert.Empty(Engine.Errors);
         }
+
+        [Fact]
+        public void AMistakenOptionPrintsTheUsageAndExitsWith2()
+        {
+            Assert.Equal(2, Program.Main(new[] { "--seed", "x" }));
+            Assert.Equal(2, Program.Main(new[] { "--prefs" }));
+        }
     }
 }
