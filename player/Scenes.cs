@@ -557,7 +557,6 @@ namespace Player
             gift.GetComponent<Button>().onClick.AddListener(award.OnAwardClick);
             Set(award, "TimeToNextLabel", Label("GiftTime", gift.transform, ""));
             ParticleSystem giftParticles = Obj("GiftParticles", gift.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-            giftParticles.enableEmission = false;
             Set(award, "Particles", giftParticles);
             Set(game, "_awardButton", award);
             Set(menu, "MainMenu", main);

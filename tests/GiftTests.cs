@@ -1,4 +1,5 @@
 using System;
+using Player;
 using UnityEngine;
 using Xunit;
 
@@ -40,6 +41,23 @@ namespace Tests
             Assert.InRange((AwardButton.NextTime - DateTime.Now).TotalMinutes, 59.9, 60.01);
             World.Run("pause");
             Assert.Contains("in 3600 s", string.Join("", UM_NotificationController.Instance.Scheduled.Values));
+        }
+
+        [Fact]
+        public void AGiftDueAtStartShowsItsParticles()
+        {
+            string prefs = World.Start();
+            World.Run("wait 1.1");
+            Assert.Equal(0, Particles());
+            PlayerPrefs.SetString("Award.NextTime", DateTime.Now.AddMinutes(-1).Ticks.ToString());
+            World.Start(new Options { Prefs = prefs });
+            World.Run("wait 1.1");
+            Assert.True(Particles() > 0);
+        }
+
+        private static int Particles()
+        {
+            return Commands.Find("GiftParticles").GetComponent<ParticleSystem>().particleCount;
         }
 
         [Fact]
