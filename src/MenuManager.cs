@@ -45,6 +45,11 @@ public class MenuManager : MonoBehaviour
     private GameObject _currentMenu;
 
     /// <summary>
+    /// The money panel's anchored position while hidden; shown is MoneyPanelHideDistance to its left.
+    /// </summary>
+    private Vector2 _moneyPanelHiddenPosition;
+
+    /// <summary>
     /// What to open after Tutorial menu
     /// </summary>
     private System.Action _afterTutorialAction;
@@ -62,9 +67,10 @@ public class MenuManager : MonoBehaviour
 
         TutorialMenu.OnTutorialComplete += OnTutorialComplete;
         // The money panel starts pushed off to the right by MoneyPanelHideDistance.
-        // SwitchMoneyPanel slides it back in or out by the same distance, so the two must stay
-        // paired.
+        // SwitchMoneyPanel slides it back in or out between this spot and the one that distance to
+        // the left.
         MoneyPanel.GetComponent<RectTransform>().anchoredPosition += Vector2.right * MoneyPanelHideDistance;
+        _moneyPanelHiddenPosition = MoneyPanel.GetComponent<RectTransform>().anchoredPosition;
         Game.Gameplay.GameOverEvent += GameOverEvent;
         Game.CharacterShop.CharacterUnlockedEvent += ShowAwardAnimation;
     }
@@ -77,9 +83,9 @@ public class MenuManager : MonoBehaviour
 
     private void OnDestroy()
     {
-        // Only the gameplay event is unsubscribed here. The tutorial and shop handlers are not
-        // removed.
+        // The gameplay and shop events are unsubscribed here. The tutorial handler is not removed.
         Game.Gameplay.GameOverEvent -= GameOverEvent;
+        Game.CharacterShop.CharacterUnlockedEvent -= ShowAwardAnimation;
     }
 
     private void GameOverEvent()
@@ -172,8 +178,8 @@ public class MenuManager : MonoBehaviour
         if (_currentMenu == null)
             return;
 
-        // Each slide is relative to the current position. Starting a second slide before the first
-        // one ends would leave the panel away from its hidden or shown spot.
+        // Each slide starts from the current position and ends at the hidden or shown spot, so a
+        // second slide started before the first one ends still leaves the panel there.
         if (!_withoutCoins.Contains(_currentMenu) &&
             _withoutCoins.Contains(nextMenu))
         {
@@ -181,7 +187,7 @@ public class MenuManager : MonoBehaviour
             MiratraTween.TweenRectPosition(moneyRect, new TweenSettings<Vector2>()
             {
                 StartValue = moneyRect.anchoredPosition,
-                EndValue = moneyRect.anchoredPosition + Vector2.right * MoneyPanelHideDistance,
+                EndValue = _moneyPanelHiddenPosition,
                 Duration = 1,
                 Easing = new EasingFunction(Ease.OutCubic),
             });
@@ -194,7 +200,7 @@ public class MenuManager : MonoBehaviour
             MiratraTween.TweenRectPosition(moneyRect, new TweenSettings<Vector2>()
             {
                 StartValue = moneyRect.anchoredPosition,
-                EndValue = moneyRect.anchoredPosition - Vector2.right * MoneyPanelHideDistance,
+                EndValue = _moneyPanelHiddenPosition - Vector2.right * MoneyPanelHideDistance,
                 Duration = 1,
                 Easing = new EasingFunction(Ease.OutCubic),
             });

@@ -26,6 +26,9 @@ namespace Tests
             World.Run("wait 1");
             RectTransform panel = (RectTransform)GameObject.Find("MoneyPanel").transform;
             float hidden = panel.anchoredPosition.x;
+            // A switch back while the panel still slides in ends it at its hidden spot all the same.
+            World.Run("click Stars\nwait 0.5\nclick Back\nwait 1.5");
+            Assert.Equal(hidden, panel.anchoredPosition.x, 1);
             World.Run("click Play\nwait 1.5");
             Assert.Equal(hidden, panel.anchoredPosition.x, 1);
             World.Run("click Tutorial\nwait 1.5");
