@@ -39,7 +39,7 @@ public class EnablerSpawner : MonoBehaviour
     if (showHide != null)
     {
       // It waits for the hide animation before deactivating, so the animation isn't cut off.
-      yield return StartCoroutine(showHide.Hide(Random.Range(0, 0.5f), _decorator.Pool, destroy: true));
+      yield return StartCoroutine(showHide.Hide(Random.Range(0, 0.5f), _decorator.Pool, destroy: false));
     }
     _objectToEnable.SetActive(false);
   }

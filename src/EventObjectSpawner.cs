@@ -26,7 +26,7 @@ public class EventObjectSpawner : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Destroyed spawns drop out of the list, so Hide skips objects that are already gone.
+	/// Destroyed and despawned spawns drop out of the list, so Hide skips objects that are already gone.
 	/// </summary>
 	private void FixedUpdate() {
 		ClearNull();
@@ -62,6 +62,6 @@ public class EventObjectSpawner : MonoBehaviour
 	}
 
 	private void ClearNull() {
-		_spawnedList.RemoveAll(o => o == null);
+		_spawnedList.RemoveAll(o => o == null || !_decorator.Pool.IsSpawned(o.transform));
 	}
 }

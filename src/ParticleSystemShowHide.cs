@@ -37,6 +37,7 @@ public class ParticleSystemShowHide : MonoBehaviour, IShowAndHideAnimation
     {
       yield return null;
     }
-    H.DestroyOrDespawn(gameObject, pool, 0);
+    if (destroy)
+      H.DestroyOrDespawn(gameObject, pool, 0);
   }
 }

@@ -50,6 +50,7 @@ public class SunMoonShowHide : MonoBehaviour, IShowAndHideAnimation
       AffectAxis = AffectAxis.XY,
     });
 
-    H.DestroyOrDespawn(gameObject, pool, 0.5f);
+    if (destroy)
+      H.DestroyOrDespawn(gameObject, pool, 0.5f);
   }
 }

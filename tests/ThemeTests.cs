@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -33,6 +35,16 @@ namespace Tests
             Assert.Single(ground.parent.GetComponentsInChildren<Transform>(), t => t.name == "Ground");
             Vector3 moon = GameObject.Find("Moon(Clone)").transform.position - Camera.main.transform.position;
             Assert.InRange(new Vector2(moon.x, moon.y).magnitude, 100f, 1000f);
+            // The night's fireflies are turned off, not despawned, and its events list only what is still spawned.
+            StringWriter output = World.Capture();
+            World.Run("wait 3");
+            for (int i = Game.Score.Current; i < 10; i++) Game.Score.IncrementScore();
+            World.Run("wait 3");
+            Assert.Equal(DecorationType.Lava, Game.Decoration.CurrentDecorator.Type);
+            Assert.Null(GameObject.Find("Fireflies"));
+            Assert.DoesNotContain("not despawned", output.ToString());
+            foreach (EventObjectSpawner events in night.GetComponentsInChildren<EventObjectSpawner>())
+                Assert.All((List<GameObject>)SceneKit.Get(events, "_spawnedList"), o => Assert.True(night.Pool.IsSpawned(o.transform)));
         }
 
         [Theory]
