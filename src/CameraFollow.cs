@@ -61,7 +61,7 @@ public class CameraFollow : MonoBehaviour
         Game.Score.ResetScore();
     }
 
-    void Destroy()
+    void OnDestroy()
     {
         Game.Gameplay.StartPlayEvent -= OnStartPlay;
         Game.Gameplay.GameOverEvent -= OnGameOver;

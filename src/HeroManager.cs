@@ -37,7 +37,7 @@ public class HeroManager : MonoBehaviour
 	/// <summary>
     /// Отписывается от событий игрового процесса
 	/// </summary>
-	private void Destroy()
+	private void OnDestroy()
     {
         Game.Gameplay.StartPlayEvent -= OnStartPlay;
         Game.Gameplay.GameOverEvent -= OnGameOver;

@@ -17,7 +17,7 @@ public class SingleObjectSpawner : MonoBehaviour
 		_decorator.HideEvent += OnHide;
 	}
 
-	private void Destroy() {
+	private void OnDestroy() {
 		_decorator.ShowEvent -= OnShow;
 		_decorator.HideEvent -= OnHide;
 	}
