@@ -97,7 +97,7 @@ public class TweenDefault : MonoBehaviour {
         });
 
         if (_animatePositon) {
-            if (GetComponent<RectTransform>() == null) {
+            if (_target.GetComponent<RectTransform>() == null) {
                 // The start is an offset from the current local position. At (0,5,0) with an
                 // offset of (0,-10,0), the move runs from (0,-5,0) to (0,5,0).
                 _positionTween = MiratraTween.TweenLocalPosition(_target, new TweenSettings<Vector3>() {
@@ -111,7 +111,7 @@ public class TweenDefault : MonoBehaviour {
                     IgnoreTimeScale = _ignoreTimeScale
                 });
             } else {
-                RectTransform rectTransform = GetComponent<RectTransform>();
+                RectTransform rectTransform = _target.GetComponent<RectTransform>();
 
                 // UI elements move by anchoredPosition, with the offset added the same way.
                 _positionTween = MiratraTween.Tween(_target, new TweenSettings<Vector3>() {
