@@ -173,9 +173,6 @@ public class DecorationManager : MonoBehaviour
         yield return new WaitForSeconds(1f);
 
         ShowDecorator(newDecoratorNum);
-        // Listeners get DecorationChangedEvent twice per change, once from ShowDecorator and once
-        // here.
-        DecorationChangedEvent();
 
         // Timestamp for the end of the fade-in effect
         yield return new WaitForSeconds(1f);

@@ -33,7 +33,9 @@ public class SurfaceMesh : MonoBehaviour
 	private void Awake()
 	{
 		_meshFilter = GetComponent<MeshFilter>();
-		_field = (GetComponent<FieldManager>() ?? Game.Field);
+		_field = GetComponent<FieldManager>();
+		if (_field == null)
+			_field = Game.Field;
 		_mesh = new Mesh();
 		GenerateField();
 	}
