@@ -9,7 +9,7 @@ public class AnimationMaterial : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		SpriteRenderer[] componentsInChildren = base.GetComponentsInChildren<SpriteRenderer>();
+		SpriteRenderer[] componentsInChildren = GetComponentsInChildren<SpriteRenderer>();
 		foreach (SpriteRenderer spriteRenderer in componentsInChildren)
 		{
 			spriteRenderer.material = Material;

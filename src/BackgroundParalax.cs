@@ -9,11 +9,11 @@ public class BackgroundParalax : MonoBehaviour
 	private void Update()
 	{
 		// Scroll speed scales with the hero's run speed.
-		base.transform.localPosition += Vector3.left * (Speed * Game.Hero.Runner.CurrentSpeed) * Time.deltaTime;
+		transform.localPosition += Vector3.left * (Speed * Game.Hero.Runner.CurrentSpeed) * Time.deltaTime;
 		// Jumps forward by two widths, so two copies laid side by side tile endlessly.
-		if (base.transform.localPosition.x < 0f - Width)
+		if (transform.localPosition.x < -Width)
 		{
-			base.transform.localPosition += Vector3.right * 2f * Width;
+			transform.localPosition += Vector3.right * 2f * Width;
 		}
 	}
 }

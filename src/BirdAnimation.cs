@@ -23,7 +23,7 @@ public class BirdAnimation : MonoBehaviour
 	/// </summary>
 	private void LateUpdate()
 	{
-		base.transform.localRotation = Quaternion.Euler(0f, 0f, Mathf.Cos(Game.Hero.Jumper.CurrentJumpState) * 32f);
+		transform.localRotation = Quaternion.Euler(0f, 0f, Mathf.Cos(Game.Hero.Jumper.CurrentJumpState) * 32f);
 	}
 
 	/// <summary>

@@ -20,7 +20,7 @@ public class BrightStar : MonoBehaviour, IShowAndHideAnimation
 		float height = Camera.main.orthographicSize;
 		float width = height * Camera.main.aspect;
 		// Placed at a random point within the camera view, at depth 900.
-		base.transform.localPosition = new Vector3(Random.Range(0f - width, width), Random.Range(0f - height, height), 900f);
+		transform.localPosition = new Vector3(Random.Range(-width, width), Random.Range(-height, height), 900f);
 		// A ping-pong run of two loops fades in and back out over 2 s, matching the despawn delay.
 		_sprite.TweenAlpha(new TweenSettings<float>
 		{
@@ -44,7 +44,7 @@ public class BrightStar : MonoBehaviour, IShowAndHideAnimation
 			Easing = Ease.InOutSine,
 			Duration = 2f
 		});
-		H.DestroyOrDespawn(base.gameObject, pool, 2f);
+		H.DestroyOrDespawn(gameObject, pool, 2f);
 	}
 
 	public void Common()

@@ -50,15 +50,15 @@ public class Coin : MonoBehaviour
 	{
 		// The search radius is 1.5 times the coin's own collider, so a margin around obstacles is
 		// kept clear too.
-		Collider2D[] array = Physics2D.OverlapCircleAll(base.transform.position, GetComponent<CircleCollider2D>().radius * 1.5f);
+		Collider2D[] array = Physics2D.OverlapCircleAll(transform.position, GetComponent<CircleCollider2D>().radius * 1.5f);
 		foreach (Collider2D collider2D in array)
 		{
 			if (collider2D != null && collider2D.tag == "Obstacle")
 			{
-				Vector2 vector = Game.Field.ToPolar(base.transform.position);
+				Vector2 vector = Game.Field.ToPolar(transform.position);
 				// Moves the coin 200 units along the surface, keeping its height and z depth.
 				vector += Vector2.right * 200f;
-				base.transform.position = Game.Field.ToCartesian(vector) + Vector3.forward * base.transform.position.z;
+				transform.position = Game.Field.ToCartesian(vector) + Vector3.forward * transform.position.z;
 				return true;
 			}
 		}
@@ -108,6 +108,6 @@ public class Coin : MonoBehaviour
 		});
 		// Waits longer than the 0.3 s tweens so they finish before the coin returns to the pool.
 		yield return new WaitForSeconds(0.5f);
-		PoolManager.Pools["Coin"].Despawn(base.gameObject.transform);
+		PoolManager.Pools["Coin"].Despawn(transform);
 	}
 }

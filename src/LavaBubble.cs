@@ -24,12 +24,12 @@ public class LavaBubble : MonoBehaviour, IShowAndHideAnimation
 	{
 		_renderer.enabled = true;
 		// Appears at a random surface position within _visibleArea of the camera.
-		Vector2 startPosition = new Vector2(Game.Field.CameraPosition + Random.Range(0f - _visibleArea, _visibleArea), 0f);
+		Vector2 startPosition = new Vector2(Game.Field.CameraPosition + Random.Range(-_visibleArea, _visibleArea), 0f);
 		// Rises from _occurrenceDepth below the surface up to the surface.
 		Vector2 endPosition = startPosition - Vector2.up * _occurrenceDepth;
-		Vector3 startScale = new Vector3(0.36f, 0.36f, base.transform.localScale.z);
-		base.transform.rotation = Game.Field.RotationLength(startPosition.x);
-		base.transform.TweenLocalScale(new TweenSettings<Vector3>
+		Vector3 startScale = new Vector3(0.36f, 0.36f, transform.localScale.z);
+		transform.rotation = Game.Field.RotationLength(startPosition.x);
+		transform.TweenLocalScale(new TweenSettings<Vector3>
 		{
 			StartValue = startScale,
 			EndValue = Vector3.one,
@@ -37,7 +37,7 @@ public class LavaBubble : MonoBehaviour, IShowAndHideAnimation
 			AffectAxis = AffectAxis.XY
 		});
 		// Runs as polar values of (surface length, height).
-		base.transform.TweenPolarPosition(new TweenSettings<Vector2>
+		transform.TweenPolarPosition(new TweenSettings<Vector2>
 		{
 			StartValue = endPosition,
 			EndValue = startPosition,
@@ -48,7 +48,7 @@ public class LavaBubble : MonoBehaviour, IShowAndHideAnimation
 				// later so the particles have time to finish.
 				_particles.Play();
 				_renderer.enabled = false;
-				H.DestroyOrDespawn(base.gameObject, pool, 2f);
+				H.DestroyOrDespawn(gameObject, pool, 2f);
 			}
 		});
 		yield break;

@@ -36,7 +36,7 @@ public class SortByHeight : MonoBehaviour
 	{
 		_initilized = true;
 		// Maps surface height linearly to z. If MaxHeight equals MinHeight this divides by zero.
-		float y = Game.Field.ToPolar(base.transform.position).y;
-		base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, Mathf.Lerp(MinLayer, MaxLayer, (y - (float)MinHeight) / (float)(MaxHeight - MinHeight)));
+		float y = Game.Field.ToPolar(transform.position).y;
+		transform.position = new Vector3(transform.position.x, transform.position.y, Mathf.Lerp(MinLayer, MaxLayer, (y - (float)MinHeight) / (float)(MaxHeight - MinHeight)));
 	}
 }

@@ -142,13 +142,13 @@ public class SurfaceMesh : MonoBehaviour
 		_outerPoints = new Vector2[LinesCount];
 		for (int i = 0; i < LinesCount; i++)
 		{
-			float num2 = num * (float)i + Random.Range(0f - num, num) * MainPointRandom.x;
-			float length = _field.SurfaceRadius + Random.Range(0f - MainPointRandom.y, MainPointRandom.y);
+			float num2 = num * (float)i + Random.Range(-num, num) * MainPointRandom.x;
+			float length = _field.SurfaceRadius + Random.Range(-MainPointRandom.y, MainPointRandom.y);
 			Vector2 vector = H.PolarToCartesian(num2, length);
 			// Inner and outer edges sit Width/2 below and above the main radius, each with its own
 			// angle and radius jitter.
-			Vector2 vector2 = H.PolarToCartesian(num2 + Random.Range(0f - WidthPointRandom.x, WidthPointRandom.x), length - Width / 2f + Random.Range(0f - WidthPointRandom.y, WidthPointRandom.y));
-			Vector2 vector3 = H.PolarToCartesian(num2 + Random.Range(0f - WidthPointRandom.x, WidthPointRandom.x), length + Width / 2f + Random.Range(0f - WidthPointRandom.y, WidthPointRandom.y));
+			Vector2 vector2 = H.PolarToCartesian(num2 + Random.Range(-WidthPointRandom.x, WidthPointRandom.x), length - Width / 2f + Random.Range(-WidthPointRandom.y, WidthPointRandom.y));
+			Vector2 vector3 = H.PolarToCartesian(num2 + Random.Range(-WidthPointRandom.x, WidthPointRandom.x), length + Width / 2f + Random.Range(-WidthPointRandom.y, WidthPointRandom.y));
 			_mainPoints[i] = vector;
 			_innerPoints[i] = vector2;
 			_outerPoints[i] = vector3;

@@ -37,8 +37,8 @@ public class Terminator : MonoBehaviour, IShowAndHideAnimation
 	{
 		_pool = PathologicalGames.PoolManager.Pools["Lava"];
 		_initialized = true;
-		Vector2 vector = Game.Field.ToPolar(base.transform.position);
-		_tween = base.transform.TweenPolarPosition(new TweenSettings<Vector2>
+		Vector2 vector = Game.Field.ToPolar(transform.position);
+		_tween = transform.TweenPolarPosition(new TweenSettings<Vector2>
 		{
 			StartValue = vector,
 			EndValue = vector - Vector2.up * Distance,
@@ -47,9 +47,9 @@ public class Terminator : MonoBehaviour, IShowAndHideAnimation
 			OnComplete = delegate
 			{
 				// Guards against despawning an object the pool has already reclaimed.
-				if (_pool.IsSpawned(base.transform))
+				if (_pool.IsSpawned(transform))
 				{
-					H.DestroyOrDespawn(base.gameObject, _pool, 0f);
+					H.DestroyOrDespawn(gameObject, _pool, 0f);
 				}
 			}
 		});

@@ -28,7 +28,7 @@ public class Thunder : MonoBehaviour, IShowAndHideAnimation
 		// These are shared materials, so every object using them flashes too.
 		Material surface = Game.Decoration.Surface.sharedMaterial;
 		Material background = Game.Decoration.BackgroundGradient.sharedMaterial;
-		base.transform.Tween(new TweenSettings<float>
+		transform.Tween(new TweenSettings<float>
 		{
 			EndValue = 1f,
 			Duration = 0.7f,
@@ -46,7 +46,7 @@ public class Thunder : MonoBehaviour, IShowAndHideAnimation
 				foreground.SetColor("_TintColor", Color.white);
 				surface.SetColor("_TintColor", Color.white);
 				background.SetColor("_TintColor", Color.white);
-				H.DestroyOrDespawn(base.gameObject, pool, 0f);
+				H.DestroyOrDespawn(gameObject, pool, 0f);
 			}
 		});
 		_sprite.TweenAlpha(new TweenSettings<float>

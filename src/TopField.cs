@@ -27,7 +27,7 @@ public class TopField : MonoBehaviour, IShowAndHideAnimation
 	{
 		// Keeps the ground under the camera. Its radius is offset by this field's surface radius
 		// relative to the main field plus this object's distance from the centre.
-		_ground.position = Game.Field.ToCartesian(Game.Field.CameraPosition, _field.SurfaceRadius - Game.Field.SurfaceRadius + base.transform.localPosition.magnitude) + Vector3.forward * _ground.position.z;
+		_ground.position = Game.Field.ToCartesian(Game.Field.CameraPosition, _field.SurfaceRadius - Game.Field.SurfaceRadius + transform.localPosition.magnitude) + Vector3.forward * _ground.position.z;
 		_ground.rotation = Game.Field.RotationLength(Game.Field.CameraPosition);
 	}
 
@@ -36,7 +36,7 @@ public class TopField : MonoBehaviour, IShowAndHideAnimation
 	/// </summary>
 	public IEnumerator Show(float delay, SpawnPool pool = null)
 	{
-		base.transform.Tween(new TweenSettings<float>
+		transform.Tween(new TweenSettings<float>
 		{
 			StartValue = 1500f,
 			Duration = 0.5f,
@@ -48,7 +48,7 @@ public class TopField : MonoBehaviour, IShowAndHideAnimation
 			{
 				// Converting 90 degrees minus the camera angle keeps the object straight overhead
 				// on screen.
-				base.transform.localPosition = H.PolarToCartesian(90f - Game.Field.LengthToAngle(Game.Field.CameraPosition), value);
+				transform.localPosition = H.PolarToCartesian(90f - Game.Field.LengthToAngle(Game.Field.CameraPosition), value);
 			}
 		});
 		yield break;
@@ -60,7 +60,7 @@ public class TopField : MonoBehaviour, IShowAndHideAnimation
 
 	public IEnumerator Hide(float delay, SpawnPool pool, bool destroy = false)
 	{
-		base.transform.Tween(new TweenSettings<float>
+		transform.Tween(new TweenSettings<float>
 		{
 			EndValue = 1500f,
 			Duration = 0.5f,
@@ -69,7 +69,7 @@ public class TopField : MonoBehaviour, IShowAndHideAnimation
 			Prepare = true,
 			OnExecute = delegate(float value)
 			{
-				base.transform.localPosition = H.PolarToCartesian(90f - Game.Field.LengthToAngle(Game.Field.CameraPosition), value);
+				transform.localPosition = H.PolarToCartesian(90f - Game.Field.LengthToAngle(Game.Field.CameraPosition), value);
 			}
 		});
 		// Waits for the delay plus the 0.5 s tween so callers resume only once it is hidden.
