@@ -9,8 +9,7 @@ public class AnimationMaterial : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		SpriteRenderer[] componentsInChildren = GetComponentsInChildren<SpriteRenderer>();
-		foreach (SpriteRenderer spriteRenderer in componentsInChildren)
+		foreach (SpriteRenderer spriteRenderer in GetComponentsInChildren<SpriteRenderer>())
 		{
 			spriteRenderer.material = Material;
 		}

@@ -163,8 +163,7 @@ public class AwardButton : MonoBehaviour
     {
         get
         {
-            var t = NextTime.Subtract(DateTime.Now);
-            return t;
+            return NextTime.Subtract(DateTime.Now);
         }
     }
 

@@ -16,15 +16,14 @@ public class CameraAspectRatio : MonoBehaviour
     /// </summary>
     private float GetCurrentAspect()
     {
-        return ((float)Screen.width / (float)Screen.height);
+        return (float)Screen.width / Screen.height;
     }
 
     private float GetCurrentOrtho()
     {
         // Scales the ortho size so the horizontal extent matches the 9:16 layout. For example, a
         // size of 10 at a 0.75 aspect gives 7.5.
-        var r = (_default9X16OrthoSize * 0.5625f / GetCurrentAspect());
-        return r;
+        return _default9X16OrthoSize * 0.5625f / GetCurrentAspect();
     }
 
     private float GetLocalOffset()

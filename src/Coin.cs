@@ -50,8 +50,7 @@ public class Coin : MonoBehaviour
 	{
 		// The search radius is 1.5 times the coin's own collider, so a margin around obstacles is
 		// kept clear too.
-		Collider2D[] array = Physics2D.OverlapCircleAll(transform.position, GetComponent<CircleCollider2D>().radius * 1.5f);
-		foreach (Collider2D collider2D in array)
+		foreach (Collider2D collider2D in Physics2D.OverlapCircleAll(transform.position, GetComponent<CircleCollider2D>().radius * 1.5f))
 		{
 			if (collider2D != null && collider2D.tag == "Obstacle")
 			{

@@ -108,9 +108,9 @@ public class Decorator : MonoBehaviour {
 			EndValue = previousGround.transform.localPosition,
 			Duration = _blendBackgroundTime,
 			Easing = Ease.OutQuint,
-			AffectAxis = DorvoRa.AffectAxis.XY,
+			AffectAxis = AffectAxis.XY,
 			OnComplete = () => {
-        Destroy(previousGround.gameObject);
+        Destroy(previousGround);
 			}
 		});
 

@@ -73,7 +73,7 @@ public class HeroManager : MonoBehaviour
 
         // The character is created offset along the jumper's right axis, then reparented with
         // worldPositionStays false, so its local transform stays as it was in the prefab.
-        _image = Instantiate(Game.CharacterShop.CurrentCharacter.gameObject, _jumper.transform.position - _jumper.transform.right * 500, Quaternion.identity) as GameObject;
+        _image = Instantiate(Game.CharacterShop.CurrentCharacter.gameObject, _jumper.transform.position - _jumper.transform.right * 500, Quaternion.identity);
         _image.transform.SetParent(_jumper.transform, false);
 
         // With the invincibility cheat on, the collider is removed so nothing can hit the

@@ -81,7 +81,7 @@ public class HeyzapManager : MonoBehaviour
 
     public void ShowCoinReward(int count)
     {
-        GoldRewardAnimation coinAnim = (GoldRewardAnimation)Instantiate(BonusCoinsPrefab);
+        GoldRewardAnimation coinAnim = Instantiate(BonusCoinsPrefab);
         coinAnim.Show(count);
     }
 

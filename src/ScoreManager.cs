@@ -54,8 +54,7 @@ public class ScoreManager : MonoBehaviour
     private int ScoreFormula()
     {
         // One point per 1000 distance units minus two, never below 0. For example, 3500 gives 1.
-        int score = Mathf.Clamp((int)(_passedDistance / 1000) - 2, 0, int.MaxValue);
-        return score;
+        return Mathf.Clamp((int)(_passedDistance / 1000) - 2, 0, int.MaxValue);
     }
 
     private void OnDestroy()

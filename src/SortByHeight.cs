@@ -37,6 +37,6 @@ public class SortByHeight : MonoBehaviour
 		_initilized = true;
 		// Maps surface height linearly to z. If MaxHeight equals MinHeight this divides by zero.
 		float y = Game.Field.ToPolar(transform.position).y;
-		transform.position = new Vector3(transform.position.x, transform.position.y, Mathf.Lerp(MinLayer, MaxLayer, (y - (float)MinHeight) / (float)(MaxHeight - MinHeight)));
+		transform.position = new Vector3(transform.position.x, transform.position.y, Mathf.Lerp(MinLayer, MaxLayer, (y - MinHeight) / (MaxHeight - MinHeight)));
 	}
 }

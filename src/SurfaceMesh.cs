@@ -136,13 +136,13 @@ public class SurfaceMesh : MonoBehaviour
 	/// </summary>
 	private void GeneratePoints()
 	{
-		float num = 360f / (float)LinesCount;
+		float num = 360f / LinesCount;
 		_mainPoints = new Vector2[LinesCount];
 		_innerPoints = new Vector2[LinesCount];
 		_outerPoints = new Vector2[LinesCount];
 		for (int i = 0; i < LinesCount; i++)
 		{
-			float num2 = num * (float)i + Random.Range(-num, num) * MainPointRandom.x;
+			float num2 = num * i + Random.Range(-num, num) * MainPointRandom.x;
 			float length = _field.SurfaceRadius + Random.Range(-MainPointRandom.y, MainPointRandom.y);
 			Vector2 vector = H.PolarToCartesian(num2, length);
 			// Inner and outer edges sit Width/2 below and above the main radius, each with its own

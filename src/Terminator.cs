@@ -35,7 +35,7 @@ public class Terminator : MonoBehaviour, IShowAndHideAnimation
 
 	private void Initialize()
 	{
-		_pool = PathologicalGames.PoolManager.Pools["Lava"];
+		_pool = PoolManager.Pools["Lava"];
 		_initialized = true;
 		Vector2 vector = Game.Field.ToPolar(transform.position);
 		_tween = transform.TweenPolarPosition(new TweenSettings<Vector2>

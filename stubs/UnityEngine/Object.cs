@@ -92,11 +92,6 @@ namespace UnityEngine
         {
             return (T)Cloner.Clone(original, null, true, position, rotation);
         }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Clone(original, null, true, position, rotation);
-        }
         #endregion
     }
 
