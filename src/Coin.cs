@@ -54,10 +54,10 @@ public class Coin : MonoBehaviour
 		{
 			if (collider2D != null && collider2D.tag == "Obstacle")
 			{
-				Vector2 vector = Game.Field.ToPolar(transform.position);
+				Vector2 polarPosition = Game.Field.ToPolar(transform.position);
 				// Moves the coin 200 units along the surface, keeping its height and z depth.
-				vector += Vector2.right * 200f;
-				transform.position = Game.Field.ToCartesian(vector) + Vector3.forward * transform.position.z;
+				polarPosition += Vector2.right * 200f;
+				transform.position = Game.Field.ToCartesian(polarPosition) + Vector3.forward * transform.position.z;
 				return true;
 			}
 		}

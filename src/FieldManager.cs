@@ -78,9 +78,9 @@ public class FieldManager : MonoBehaviour
     /// <param name="height">Height</param>
 	public void ToPolar(Vector2 position, out float length, out float height)
 	{
-        float angle, _sourceHeight;
-        H.CartesianToPolar(position - (Vector2)transform.position, out angle, out _sourceHeight);
-		height = _sourceHeight - SurfaceRadius;
+        float angle, sourceHeight;
+        H.CartesianToPolar(position - (Vector2)transform.position, out angle, out sourceHeight);
+		height = sourceHeight - SurfaceRadius;
 		length = AngleToLength(90f - angle);
 	}
 

@@ -60,21 +60,21 @@ public class SurfaceMesh : MonoBehaviour
 	/// </summary>
 	private void GenerateMesh()
 	{
-		Vector3[] array = new Vector3[LinesCount * 4];
-		Vector2[] array2 = new Vector2[LinesCount * 4];
-		int[] array3 = new int[LinesCount * 6];
+		Vector3[] vertices = new Vector3[LinesCount * 4];
+		Vector2[] uvs = new Vector2[LinesCount * 4];
+		int[] triangles = new int[LinesCount * 6];
 		for (int i = 0; i < LinesCount; i++)
 		{
 			// The last segment wraps to index 0, closing the ring; e.g. with 8 lines segment 7
 			// joins points 7 and 0.
 			int i2 = (i < LinesCount - 1) ? (i + 1) : 0;
-			SetVertices(i, i2, array);
-			SetUVs(i, array2, GetRandomUv());
-			SetTriangles(i, array3);
+			SetVertices(i, i2, vertices);
+			SetUVs(i, uvs, GetRandomUv());
+			SetTriangles(i, triangles);
 		}
-		_mesh.vertices = array;
-		_mesh.uv = array2;
-		_mesh.triangles = array3;
+		_mesh.vertices = vertices;
+		_mesh.uv = uvs;
+		_mesh.triangles = triangles;
 		_mesh.RecalculateBounds();
 		_mesh.RecalculateNormals();
 		_meshFilter.mesh = _mesh;
@@ -86,14 +86,14 @@ public class SurfaceMesh : MonoBehaviour
 	/// </summary>
 	private Vector2 GetRandomUv()
 	{
-		Vector2 previousUv;
+		Vector2 uv;
 		do
 		{
-			previousUv = new Vector2(Random.Range(0, 2), Random.Range(0, 2));
+			uv = new Vector2(Random.Range(0, 2), Random.Range(0, 2));
 		}
-		while (previousUv == _previousUv);
-		_previousUv = previousUv;
-		return previousUv;
+		while (uv == _previousUv);
+		_previousUv = uv;
+		return uv;
 	}
 
 	/// <summary>
@@ -101,32 +101,32 @@ public class SurfaceMesh : MonoBehaviour
 	/// </summary>
 	private void SetTriangles(int i1, int[] triangles)
 	{
-		int num = i1 * 6;
-		int num2 = i1 * 4;
-		triangles[num] = num2;
-		triangles[num + 1] = num2 + 1;
-		triangles[num + 2] = num2 + 2;
-		triangles[num + 3] = num2;
-		triangles[num + 4] = num2 + 2;
-		triangles[num + 5] = num2 + 3;
+		int firstIndex = i1 * 6;
+		int firstVertex = i1 * 4;
+		triangles[firstIndex] = firstVertex;
+		triangles[firstIndex + 1] = firstVertex + 1;
+		triangles[firstIndex + 2] = firstVertex + 2;
+		triangles[firstIndex + 3] = firstVertex;
+		triangles[firstIndex + 4] = firstVertex + 2;
+		triangles[firstIndex + 5] = firstVertex + 3;
 	}
 
 	private void SetUVs(int i1, Vector2[] uvs, Vector2 uv)
 	{
-		int num = i1 * 4;
-		uvs[num] = uv;
-		uvs[num + 1] = uv;
-		uvs[num + 2] = uv;
-		uvs[num + 3] = uv;
+		int firstVertex = i1 * 4;
+		uvs[firstVertex] = uv;
+		uvs[firstVertex + 1] = uv;
+		uvs[firstVertex + 2] = uv;
+		uvs[firstVertex + 3] = uv;
 	}
 
 	private void SetVertices(int i1, int i2, Vector3[] vertices)
 	{
-		int num = i1 * 4;
-		vertices[num] = _innerPoints[i1];
-		vertices[num + 1] = _outerPoints[i1];
-		vertices[num + 2] = _outerPoints[i2];
-		vertices[num + 3] = _innerPoints[i2];
+		int firstVertex = i1 * 4;
+		vertices[firstVertex] = _innerPoints[i1];
+		vertices[firstVertex + 1] = _outerPoints[i1];
+		vertices[firstVertex + 2] = _outerPoints[i2];
+		vertices[firstVertex + 3] = _innerPoints[i2];
 	}
 
 	/// <summary>
@@ -136,22 +136,22 @@ public class SurfaceMesh : MonoBehaviour
 	/// </summary>
 	private void GeneratePoints()
 	{
-		float num = 360f / LinesCount;
+		float step = 360f / LinesCount;
 		_mainPoints = new Vector2[LinesCount];
 		_innerPoints = new Vector2[LinesCount];
 		_outerPoints = new Vector2[LinesCount];
 		for (int i = 0; i < LinesCount; i++)
 		{
-			float num2 = num * i + Random.Range(-num, num) * MainPointRandom.x;
+			float angle = step * i + Random.Range(-step, step) * MainPointRandom.x;
 			float length = _field.SurfaceRadius + Random.Range(-MainPointRandom.y, MainPointRandom.y);
-			Vector2 vector = H.PolarToCartesian(num2, length);
+			Vector2 mainPoint = H.PolarToCartesian(angle, length);
 			// Inner and outer edges sit Width/2 below and above the main radius, each with its own
 			// angle and radius jitter.
-			Vector2 vector2 = H.PolarToCartesian(num2 + Random.Range(-WidthPointRandom.x, WidthPointRandom.x), length - Width / 2f + Random.Range(-WidthPointRandom.y, WidthPointRandom.y));
-			Vector2 vector3 = H.PolarToCartesian(num2 + Random.Range(-WidthPointRandom.x, WidthPointRandom.x), length + Width / 2f + Random.Range(-WidthPointRandom.y, WidthPointRandom.y));
-			_mainPoints[i] = vector;
-			_innerPoints[i] = vector2;
-			_outerPoints[i] = vector3;
+			Vector2 innerPoint = H.PolarToCartesian(angle + Random.Range(-WidthPointRandom.x, WidthPointRandom.x), length - Width / 2f + Random.Range(-WidthPointRandom.y, WidthPointRandom.y));
+			Vector2 outerPoint = H.PolarToCartesian(angle + Random.Range(-WidthPointRandom.x, WidthPointRandom.x), length + Width / 2f + Random.Range(-WidthPointRandom.y, WidthPointRandom.y));
+			_mainPoints[i] = mainPoint;
+			_innerPoints[i] = innerPoint;
+			_outerPoints[i] = outerPoint;
 		}
 	}
 

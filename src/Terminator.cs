@@ -37,11 +37,11 @@ public class Terminator : MonoBehaviour, IShowAndHideAnimation
 	{
 		_pool = PoolManager.Pools["Lava"];
 		_initialized = true;
-		Vector2 vector = Game.Field.ToPolar(transform.position);
+		Vector2 startPosition = Game.Field.ToPolar(transform.position);
 		_tween = transform.TweenPolarPosition(new TweenSettings<Vector2>
 		{
-			StartValue = vector,
-			EndValue = vector - Vector2.up * Distance,
+			StartValue = startPosition,
+			EndValue = startPosition - Vector2.up * Distance,
 			Delay = Delay,
 			Duration = Time,
 			OnComplete = delegate
