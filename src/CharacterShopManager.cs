@@ -90,19 +90,19 @@ public class CharacterShopManager : MonoBehaviour
         // All reached thresholds are submitted each time, not only the newly crossed one.
         if (_unlockedCharacters >= 8)
         {
-            Game.Social.SubmitAchievement("achievement.birds.8");
+            Game.Social.SubmitAchievement(MobileId.AchievementBirds8);
         }
         if (_unlockedCharacters >= 16)
         {
-            Game.Social.SubmitAchievement("achievement.birds.16");
+            Game.Social.SubmitAchievement(MobileId.AchievementBirds16);
         }
         if (_unlockedCharacters >= 24)
         {
-            Game.Social.SubmitAchievement("achievement.birds.24");
+            Game.Social.SubmitAchievement(MobileId.AchievementBirds24);
         }
         if (_unlockedCharacters >= 32)
         {
-            Game.Social.SubmitAchievement("achievement.birds.32");
+            Game.Social.SubmitAchievement(MobileId.AchievementBirds32);
         }
     }
 

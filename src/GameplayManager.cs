@@ -44,23 +44,23 @@ public class GameplayManager : MonoBehaviour
     {
         if (_playCount >= 50)
         {
-            Game.Social.SubmitAchievement("achievement.plays.50");
+            Game.Social.SubmitAchievement(MobileId.AchievementPlays50);
         }
         if (_playCount >= 100)
         {
-            Game.Social.SubmitAchievement("achievement.plays.100");
+            Game.Social.SubmitAchievement(MobileId.AchievementPlays100);
         }
         if (_playCount >= 200)
         {
-            Game.Social.SubmitAchievement("achievement.plays.200");
+            Game.Social.SubmitAchievement(MobileId.AchievementPlays200);
         }
         if (_playCount >= 500)
         {
-            Game.Social.SubmitAchievement("achievement.plays.500");
+            Game.Social.SubmitAchievement(MobileId.AchievementPlays500);
         }
         if (_playCount >= 1000)
         {
-            Game.Social.SubmitAchievement("achievement.plays.1000");
+            Game.Social.SubmitAchievement(MobileId.AchievementPlays1000);
         }
     }
     /// <summary>

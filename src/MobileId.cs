@@ -35,9 +35,6 @@ public class MobileId : MonoBehaviour
     public const string AchievementCoins20 = "achievement.coins.20";
     public const string AchievementCoins40 = "achievement.coins.40";
 
-    /// <summary>
-    /// The birds achievements are not used in any of the code shown here.
-    /// </summary>
     public const string AchievementBirds8 = "achievement.birds.8";
     public const string AchievementBirds16 = "achievement.birds.16";
     public const string AchievementBirds24 = "achievement.birds.24";
