@@ -22,7 +22,7 @@ public class AEAnimationShowAndHide : MonoBehaviour, IShowAndHideAnimation
     _controller.GetClipByName("Show").anim.OnAnimationComplete += Common;
   }
 
-  public System.Collections.IEnumerator Show(float delay, [CanBeNull]SpawnPool pool = null)
+  public IEnumerator Show(float delay, [CanBeNull]SpawnPool pool = null)
   {
     ChangeAnimation("Show");
     // Jumps to frame 0 and pauses, so the object sits on its first frame during the delay instead
@@ -53,7 +53,7 @@ public class AEAnimationShowAndHide : MonoBehaviour, IShowAndHideAnimation
     _controller.currentClip.anim.Stop();
   }
 
-  public System.Collections.IEnumerator Hide(float delay, SpawnPool pool, bool destroy = false)
+  public IEnumerator Hide(float delay, SpawnPool pool, bool destroy = false)
   {
     ChangeAnimation("Show");
     if (delay > 0)

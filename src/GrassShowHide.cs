@@ -12,7 +12,7 @@ public class GrassShowHide : MonoBehaviour, IShowAndHideAnimation
 {
   [SerializeField] private float _occurrenceDepth;
 
-  public System.Collections.IEnumerator Show(float delay, SpawnPool pool = null)
+  public IEnumerator Show(float delay, SpawnPool pool = null)
   {
     var startPosition = Game.Field.ToPolar(transform.position);
     var endPosition = startPosition - Vector2.up * _occurrenceDepth;
@@ -50,7 +50,7 @@ public class GrassShowHide : MonoBehaviour, IShowAndHideAnimation
   {
   }
 
-  public System.Collections.IEnumerator Hide(float delay, SpawnPool pool, bool destroy = false)
+  public IEnumerator Hide(float delay, SpawnPool pool, bool destroy = false)
   {
     yield return new WaitForSeconds(delay);
     if (this == null)
